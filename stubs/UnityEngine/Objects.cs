@@ -118,6 +118,7 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
+        public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
 
         /// <summary>Searches this object and all its children, shown or hidden.</summary>
         public T GetComponentInChildren<T>()
