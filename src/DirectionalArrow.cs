@@ -46,7 +46,7 @@ public class DirectionalArrow : MonoBehaviour
                 mTransform.GetChild(0).gameObject.SetActive(true);  // enable the arrow mesh if there are enabled targets
                 if (ScManager.Instance.CurrentWoodLogs < ScManager.Instance.TotalWoodLogs)  // This to check if the collected logs are completed or not
             {
-                    LootAtTarget(FindClosestTarget());  // Find the closest enabled target
+                    LootAtTarget(FindClosestTarget() ?? parkingSpot);  // Find the closest enabled target, or the parking spot when none is left
                 }
                 else
                 {
@@ -120,7 +120,7 @@ public class DirectionalArrow : MonoBehaviour
             }
         }
         // Returns null when every log is collected or delivered, or when there are no logs;
-        // LootAtTarget then reads target.transform on null.
+        // Update then points at the parking spot.
         return tMin;
     }
 
