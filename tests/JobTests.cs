@@ -288,6 +288,7 @@ public class JobTests
         Frames(2);
         Assert.True(Vehicle.GetComponent<RigidbodyPause>().pause);
         Assert.Equal("Your vehicle fell into water!", Text("Txt_WaterFellInfo"));
+        Assert.False(Vehicle.GetComponent<AudioSource>().enabled);
         var counts = new List<string>();
         for (int i = 0; i < 185 && Text("Txt_VehicleRespawnInfo") != "Respawned!"; i++)
         {
@@ -468,6 +469,14 @@ public class JobTests
         destroyer.LifeTime = 1f;
         Frames(62);
         Assert.Null(Obj("Pulse"));
+
+        GameObject keeper = new GameObject("Keeper");
+        keeper.AddComponent<Immortal>();
+        Frames(1);
+        Assert.Null(Obj("GameAudio"));
+        UnityEngine.SceneManagement.SceneManager.RegisterScene("Empty", () => { });
+        UnityEngine.SceneManagement.SceneManager.LoadScene("Empty");
+        Assert.True(keeper);
     }
 
     [Fact]
