@@ -120,6 +120,8 @@ namespace Example
                     (c as IPointerExitHandler)?.OnPointerExit(data);
                 }
             }
+            if (data.clickCount == 0)
+                Console.WriteLine("double tap on " + name);
             return true;
         }
 
@@ -163,6 +165,8 @@ namespace Example
             VehicleCameraController cam = UnityEngine.Object.FindObjectOfType<VehicleCameraController>();
             if (cam)
                 Console.WriteLine("camera: place " + cam.CurrentCameraPos + " at " + cam.transform.position);
+            foreach (GameObject g in PlayerLoop.Objects.Where(g => g.GetComponent<ObjectRotator>() || g.GetComponent<ObjectScaler>() || g.GetComponent<ObjectDestroyer>() || g.GetComponent<GRCamRotate>()))
+                Console.WriteLine("prop " + g.name + ": " + (g.activeInHierarchy ? "shown" : "hidden") + ", rotation " + g.transform.rotation.eulerAngles + ", scale " + g.transform.localScale);
             foreach (string g in Gizmos.Drawn)
                 Console.WriteLine("gizmo: " + g);
         }
