@@ -109,13 +109,14 @@ namespace UnityEngine
             }
 
             List<Collider> colliders = Colliders();
+            Rigidbody[] bodies = colliders.Select(c => c.attachedRigidbody).ToArray();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
             {
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     Collider a = colliders[i], b = colliders[j];
-                    Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+                    Rigidbody ra = bodies[i], rb = bodies[j];
                     if ((a.isTrigger || b.isTrigger) && (ra || rb) && ra != rb && Overlap(a.bounds, b.bounds))
                         now.Add((a, b));
                 }
