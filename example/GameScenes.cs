@@ -159,7 +159,7 @@ namespace Example
             float[,] logPlaces = { { 0, 20 }, { 10, 30 }, { -10, 30 }, { 20, 40 }, { -20, 40 }, { 30, 50 }, { -30, 50 } };
             for (int i = 0; i < logPlaces.GetLength(0); i++)
             {
-                GameObject log = Make("Package_WoodLog (" + (i + 1) + ")", logs.transform, logPlaces[i, 0], 0.6f, logPlaces[i, 1], Tags.Package);
+                GameObject log = Make("Package_WoodLog (" + (i + 1) + ")", logs.transform, logPlaces[i, 0], 0.4f, logPlaces[i, 1], Tags.Package);
                 log.AddComponent<Rigidbody>();
                 log.AddComponent<ObjectCollect>();
                 Box(log, 1, 1, 2, true);

@@ -200,7 +200,7 @@ public class JobTests
 
         Move("Package_WoodLog (7)", new Vector3(40, 0.5f, 0));
         Frames(2);
-        Assert.Equal(new Vector3(-30, 0.6f, 50), Obj("Package_WoodLog (7)").transform.position);
+        Assert.Equal(new Vector3(-30, 0.4f, 50), Obj("Package_WoodLog (7)").transform.position);
     }
 
     [Fact]
@@ -317,7 +317,10 @@ public class JobTests
         Move("VehiclePlayer", new Vector3(5, 0.5f, 5));
         Run("click Btn_RespawnVehicle");
         Assert.Equal(new Vector3(0, 0.5f, 0), Vehicle.transform.position);
-        Assert.Equal(new Vector3(0, 0.6f, 20), Obj("Package_WoodLog (1)").transform.position);
+        Assert.Equal(new Vector3(0, 0.4f, 20), Obj("Package_WoodLog (1)").transform.position);
+        Frames(1);
+        Assert.Equal("You dropped a log.", Text("Txt_WoodLogInfo"));
+        Assert.Equal("0 / 5", Text("Txt_WoodLogs"));
 
         Vehicle.transform.rotation = Quaternion.Euler(30, 45, 10);
         Run("click Btn_ResetVehicle");
