@@ -1,13 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// Survives scene loads and destroys every other Immortal present when it wakes.
+/// The first Immortal survives scene loads; when another wakes, every Immortal but the first is
+/// destroyed.
 /// </summary>
 public class Immortal : MonoBehaviour 
 {
     #region Variables (private)
 
-    Immortal instance;
+    static Immortal instance;
 
     #endregion
 

@@ -457,8 +457,7 @@ public class JobTests
 
         Load(Scenes.Scene1);
         Assert.Single(PlayerLoop.Objects, g => g.name == "GameAudio");
-        Assert.NotSame(music, Obj("GameAudio"));
-        Assert.True(Obj("GameAudio").GetComponent<Immortal>());
+        Assert.Same(music, Obj("GameAudio"));
         Frames(59);
         Assert.Equal(50f, Obj("Windmill").transform.rotation.eulerAngles.y, 1);
         Vector3 scale = Obj("Pulse").transform.localScale;
@@ -476,10 +475,10 @@ public class JobTests
         GameObject keeper = new GameObject("Keeper");
         keeper.AddComponent<Immortal>();
         Frames(1);
-        Assert.Null(Obj("GameAudio"));
+        Assert.False(keeper);
         UnityEngine.SceneManagement.SceneManager.RegisterScene("Empty", () => { });
         UnityEngine.SceneManagement.SceneManager.LoadScene("Empty");
-        Assert.True(keeper);
+        Assert.Same(music, Obj("GameAudio"));
     }
 
     [Fact]
