@@ -307,7 +307,6 @@ public class SimpleCarAiPointFollow : MonoBehaviour
 
     private void Move()
     {
-        GroundTheVehicle();
         // Speed is driven only while the first child WheelCollider touches ground. In the air, the
         // car keeps its physics velocity plus the downward push.
         if (wheelCollider.isGrounded)
