@@ -385,14 +385,14 @@ public class UiManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Escape toggles the quit prompt. Closing it resumes play only if no pause, mission-complete
-	/// or settings panel still needs the game paused.
+	/// Escape toggles the quit prompt. Closing it resumes play only if no pause, mission-complete,
+	/// settings, fuel or rate-us panel still needs the game paused.
 	/// </summary>
 	void Quiting() {
 		if (Input.GetKeyUp (KeyCode.Escape)) {
 			if (pnlQuit.activeInHierarchy) { //Quiting is true, pnlQuite is true
 				//Unpause the game depending on other panels
-				if (!pnlPause.activeInHierarchy && !pnlMissionComplete.activeInHierarchy && !pnlSettings.activeInHierarchy) {
+				if (!pnlPause.activeInHierarchy && !pnlMissionComplete.activeInHierarchy && !pnlSettings.activeInHierarchy && !pnlFuel.activeInHierarchy && !pnlRateUs.activeInHierarchy) {
 					FncPauseGame(false);
 				}
 
@@ -531,8 +531,8 @@ public class UiManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Music tagged GameAudio is paused so it resumes where it stopped; every other source is
-	/// disabled outright. Sources are searched again on each call, so ones created after scene
+	/// Music tagged GameAudio is paused so it resumes where it stopped; every other source but this
+	/// one, which plays the button clicks, is disabled outright. Sources are searched again on each call, so ones created after scene
 	/// start are included.
 	/// </summary>
 	public void FncPauseGame(bool isPaused) {
@@ -547,7 +547,7 @@ public class UiManager : MonoBehaviour {
 			for (int i = 0; i < inGameAudioSources.Length; i++) {
 				if (inGameAudioSources[i].gameObject.tag == "GameAudio") {
 					inGameAudioSources[i].Pause();
-				} else {
+				} else if (inGameAudioSources[i] != mAudioSource) {
 					inGameAudioSources[i].enabled = false;
 				}
 			}
@@ -668,7 +668,7 @@ public class UiManager : MonoBehaviour {
 				}
 
 				//Unpause the game depending on other panels
-				if (!pnlPause.activeInHierarchy && !pnlMissionComplete.activeInHierarchy && !pnlSettings.activeInHierarchy) {
+				if (!pnlPause.activeInHierarchy && !pnlMissionComplete.activeInHierarchy && !pnlSettings.activeInHierarchy && !pnlFuel.activeInHierarchy && !pnlRateUs.activeInHierarchy) {
 					FncPauseGame(false);
 				}
 
