@@ -532,8 +532,8 @@ public class UiManager : MonoBehaviour {
 
 	/// <summary>
 	/// Music tagged GameAudio is paused so it resumes where it stopped; every other source but this
-	/// one, which plays the button clicks, is disabled outright. Sources are searched again on each call, so ones created after scene
-	/// start are included.
+	/// one, which plays the button clicks, is disabled outright. Sources are searched again on each
+	/// call, so ones created after scene start are included.
 	/// </summary>
 	public void FncPauseGame(bool isPaused) {
 		IsGamePaused = isPaused;
