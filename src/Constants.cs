@@ -89,9 +89,6 @@ public class Tags
     public const string VehiclePlayer   = "VehiclePlayer";
 
     public const string Parking         = "Parking";
-    /// <summary>
-    /// Also written as a literal in WaterTrigger.
-    /// </summary>
     public const string VehiclePlayerParker = "VehiclePlayerParker";
 
     public const string Package         = "Package";

@@ -17,8 +17,8 @@ public class DirectionalArrow : MonoBehaviour
     void Awake()
     {
         mTransform  = transform;
-        player      = GameObject.FindGameObjectWithTag("VehiclePlayer");
-        parkingSpot = GameObject.FindGameObjectWithTag("Parking").transform;
+        player      = GameObject.FindGameObjectWithTag(Tags.VehiclePlayer);
+        parkingSpot = GameObject.FindGameObjectWithTag(Tags.Parking).transform;
     }
 
     // Use this for initialization

@@ -157,7 +157,7 @@ public class SimpleCarAiPointFollow : MonoBehaviour
             rigidBody = GetComponent<Rigidbody>();
         }
 
-        player = GameObject.FindGameObjectWithTag("VehiclePlayer");
+        player = GameObject.FindGameObjectWithTag(Tags.VehiclePlayer);
 
         // Needs a child named "Trigger" that has a Collider; otherwise Find returns null and this
         // line throws.
@@ -410,7 +410,7 @@ public class SimpleCarAiPointFollow : MonoBehaviour
         {
             if (Physics.Raycast(mTransform.position, -mTransform.up, out raycastDown))
             {
-                if (raycastDown.transform.CompareTag("Ground"))
+                if (raycastDown.transform.CompareTag(Tags.Ground))
                 {
                     rigidBody.AddForce(-mTransform.up * MaxSpeed, ForceMode.Force);
                 }
@@ -465,7 +465,7 @@ public class SimpleCarAiPointFollow : MonoBehaviour
         // The combined mask skips layers 13 and 2; layer 2 is Unity's Ignore Raycast layer.
         if (Physics.Raycast(sensorStartPos, mTransform.forward, out hit, SensorsData.FrontSensorsLength + 1, layerMask1 & layerMask2))
         {
-            if (hit.transform.tag != "Ground")
+            if (hit.transform.tag != Tags.Ground)
             {
                 // Set only on a hit that is not tagged Ground and cleared only on a miss, so a
                 // Ground hit keeps the previous value.
@@ -473,7 +473,7 @@ public class SimpleCarAiPointFollow : MonoBehaviour
                 Debug.DrawLine(sensorStartPos, hit.point, Color.red);
             }
 
-            if (hit.transform.tag == "Player")
+            if (hit.transform.tag == Tags.Player)
             {
                 IsNearPlayer = true;
             }
@@ -486,7 +486,7 @@ public class SimpleCarAiPointFollow : MonoBehaviour
         sensorStartPos += mTransform.right * SensorsData.FrontSensorsSideDist;
         if (Physics.Raycast(sensorStartPos, mTransform.forward, out hit, SensorsData.FrontSensorsLength, layerMask1 & layerMask2))
         {
-            if (hit.transform.tag != "Ground" && hit.transform.tag != "Player")
+            if (hit.transform.tag != Tags.Ground && hit.transform.tag != Tags.Player)
             {
                 sensorFlag++;
                 // The angled fallback rays add to sensorFlag and steering but never set
@@ -503,14 +503,14 @@ public class SimpleCarAiPointFollow : MonoBehaviour
                 }
             }
 
-            if (hit.transform.tag == "Player")
+            if (hit.transform.tag == Tags.Player)
             {
                 IsNearPlayer = true;
             }
         }
         else if (Physics.Raycast(sensorStartPos, rightRay, out hit, SensorsData.FrontSensorsLength, layerMask1 & layerMask2))
         {
-            if (hit.transform.tag != "Ground" && hit.transform.tag != "Player")
+            if (hit.transform.tag != Tags.Ground && hit.transform.tag != Tags.Player)
             {
                 sensorFlag++;
 
@@ -533,7 +533,7 @@ public class SimpleCarAiPointFollow : MonoBehaviour
         sensorStartPos -= mTransform.right * SensorsData.FrontSensorsSideDist;
         if (Physics.Raycast(sensorStartPos, mTransform.forward, out hit, SensorsData.FrontSensorsLength, layerMask1 & layerMask2))
         {
-            if (hit.transform.tag != "Ground" && hit.transform.tag != "Player")
+            if (hit.transform.tag != Tags.Ground && hit.transform.tag != Tags.Player)
             {
                 sensorFlag++;
                 isLeftSensor = true;
@@ -545,14 +545,14 @@ public class SimpleCarAiPointFollow : MonoBehaviour
                 }
             }
 
-            if (hit.transform.tag == "Player")
+            if (hit.transform.tag == Tags.Player)
             {
                 IsNearPlayer = true;
             }
         }
         else if (Physics.Raycast(sensorStartPos, leftRay, out hit, SensorsData.FrontSensorsLength, layerMask1 & layerMask2))
         {
-            if (hit.transform.tag != "Ground" && hit.transform.tag != "Player")
+            if (hit.transform.tag != Tags.Ground && hit.transform.tag != Tags.Player)
             {
                 sensorFlag++;
 

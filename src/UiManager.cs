@@ -164,12 +164,12 @@ public class UiManager : MonoBehaviour {
 
 		// Music is turned down to 0.2 during gameplay and back to full volume in the menus.
 		if (Application.loadedLevelName == "S1_GamePlay") {
-			if (GameObject.FindGameObjectWithTag("GameAudio")) {
-				GameObject.FindGameObjectWithTag("GameAudio").GetComponent<AudioSource>().volume = .2f;
+			if (GameObject.FindGameObjectWithTag(Tags.GameAudio)) {
+				GameObject.FindGameObjectWithTag(Tags.GameAudio).GetComponent<AudioSource>().volume = .2f;
 			}
 		} else {
-			if (GameObject.FindGameObjectWithTag("GameAudio")) {
-				GameObject.FindGameObjectWithTag("GameAudio").GetComponent<AudioSource>().volume = 1.0f;
+			if (GameObject.FindGameObjectWithTag(Tags.GameAudio)) {
+				GameObject.FindGameObjectWithTag(Tags.GameAudio).GetComponent<AudioSource>().volume = 1.0f;
 			}
 		}
 	}
@@ -263,8 +263,8 @@ public class UiManager : MonoBehaviour {
 
 		//Player for Gameplay Scene Only
 		if (Application.loadedLevelName == "S1_GamePlay") {
-			player = GameObject.FindGameObjectWithTag("Player");
-			playerVehicle = GameObject.FindGameObjectWithTag("VehiclePlayer");
+			player = GameObject.FindGameObjectWithTag(Tags.Player);
+			playerVehicle = GameObject.FindGameObjectWithTag(Tags.VehiclePlayer);
 		}
 	}
 
@@ -545,7 +545,7 @@ public class UiManager : MonoBehaviour {
 
 		if (IsGamePaused) {
 			for (int i = 0; i < inGameAudioSources.Length; i++) {
-				if (inGameAudioSources[i].gameObject.tag == "GameAudio") {
+				if (inGameAudioSources[i].gameObject.tag == Tags.GameAudio) {
 					inGameAudioSources[i].Pause();
 				} else if (inGameAudioSources[i] != mAudioSource) {
 					inGameAudioSources[i].enabled = false;
@@ -558,7 +558,7 @@ public class UiManager : MonoBehaviour {
 			txtAdColony.text = string.Empty;
 		} else {
 			for (int i = 0; i < inGameAudioSources.Length; i++) {
-				if (inGameAudioSources[i].gameObject.tag == "GameAudio") {
+				if (inGameAudioSources[i].gameObject.tag == Tags.GameAudio) {
 					inGameAudioSources[i].UnPause();
 				} else {
 					inGameAudioSources[i].enabled = true;
@@ -746,13 +746,13 @@ public class UiManager : MonoBehaviour {
 		//If paused, true - stop audios
 		if (isAudiosPaused) {
 			for (int i = 0; i < inGameStartAudioSources.Length; i++) {
-				if (inGameStartAudioSources[i].gameObject.tag != "GameAudio") {
+				if (inGameStartAudioSources[i].gameObject.tag != Tags.GameAudio) {
 					inGameStartAudioSources[i].enabled = false;
 				}
 			}
 		} else { //If unpaused, false - play audios
 			for (int i = 0; i < inGameStartAudioSources.Length; i++) {
-				if (inGameStartAudioSources[i].gameObject.tag != "GameAudio") {
+				if (inGameStartAudioSources[i].gameObject.tag != Tags.GameAudio) {
 					inGameStartAudioSources[i].enabled = true;
 				}
 			}

@@ -55,7 +55,7 @@ public class VehicleHandler : MonoBehaviour
     private void Start()
     {
         // Needs an object tagged "Parking" whose parent's first child is the drop point.
-        parkingSpot = GameObject.FindGameObjectWithTag("Parking").transform;
+        parkingSpot = GameObject.FindGameObjectWithTag(Tags.Parking).transform;
 
         woodLogDropPoint = parkingSpot.parent.GetChild(0);
     }
@@ -74,7 +74,7 @@ public class VehicleHandler : MonoBehaviour
     private void OnTriggerEnter(Collider col)
     {
         // Parking counts only when carrying at least one log.
-        if (col.CompareTag("Parking") && ScManager.Instance.CurrentWoodLogs > 0)
+        if (col.CompareTag(Tags.Parking) && ScManager.Instance.CurrentWoodLogs > 0)
         {
             ScManager.Instance.IsPlayerVehicleParked = true;
 
@@ -86,7 +86,7 @@ public class VehicleHandler : MonoBehaviour
             }
         }
 
-        if (col.CompareTag("Package"))
+        if (col.CompareTag(Tags.Package))
         {
             ObjectCollect oc = col.GetComponent<ObjectCollect>();
 
@@ -96,7 +96,7 @@ public class VehicleHandler : MonoBehaviour
             }
         }
 
-        if (col.CompareTag("Water"))
+        if (col.CompareTag(Tags.Water))
         {
             isInWater = true;
 
@@ -108,12 +108,12 @@ public class VehicleHandler : MonoBehaviour
 
     private void OnTriggerExit(Collider col)
     {
-        if (col.CompareTag("Parking"))
+        if (col.CompareTag(Tags.Parking))
         {
             ScManager.Instance.IsPlayerVehicleParked = false;
         }
 
-        if (col.CompareTag("Water"))
+        if (col.CompareTag(Tags.Water))
         {
             isInWater = false;
         }
@@ -171,7 +171,7 @@ public class VehicleHandler : MonoBehaviour
         mRigidBody.angularVelocity = new Vector3(0, 0, 0);
         mTransform.position = mStartPos;
         mTransform.rotation = mStartRot;
-        GameObject.FindGameObjectWithTag("MainCamera").transform.position = mTransform.position + new Vector3(0, 5, 10);
+        GameObject.FindGameObjectWithTag(Tags.MainCamera).transform.position = mTransform.position + new Vector3(0, 5, 10);
         gameObject.GetComponent<RigidbodyPause>().pause = false;
 
         for (int i = 0; i < listCollectedLogs.Count; i++)

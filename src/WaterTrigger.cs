@@ -6,8 +6,8 @@ public class WaterTrigger : MonoBehaviour
 
     void OnTriggerEnter(Collider col)
     {
-        // This literal must match Tags.VehiclePlayerParker. Logs handle water themselves.
-        if (col.CompareTag("VehiclePlayerParker"))
+        // Logs handle water themselves.
+        if (col.CompareTag(Tags.VehiclePlayerParker))
             UiManager.Instance.FncPlayerFellInWater(true);
     }
 
