@@ -148,13 +148,13 @@ public class UiManager : MonoBehaviour {
 
 		if (GoogleAnalyticsV3.instance) {
 			switch (Application.loadedLevelName) {
-				case "S0_MainMenu":
+				case Scenes.MainMenu:
 					GoogleAnalyticsV3.instance.LogScreen("Main Menu");
 					break;
-				case "S0_SelectLevel":
+				case Scenes.SelectLevel:
 					GoogleAnalyticsV3.instance.LogScreen("Select Level");
 					break;
-				case "S1_GamePlay":
+				case Scenes.Scene1:
 					GoogleAnalyticsV3.instance.LogScreen("Scene GamePlay");
 					break;
 			}
@@ -163,7 +163,7 @@ public class UiManager : MonoBehaviour {
 		StartBody();
 
 		// Music is turned down to 0.2 during gameplay and back to full volume in the menus.
-		if (Application.loadedLevelName == "S1_GamePlay") {
+		if (Application.loadedLevelName == Scenes.Scene1) {
 			if (GameObject.FindGameObjectWithTag(Tags.GameAudio)) {
 				GameObject.FindGameObjectWithTag(Tags.GameAudio).GetComponent<AudioSource>().volume = .2f;
 			}
@@ -179,11 +179,11 @@ public class UiManager : MonoBehaviour {
 	/// </summary>
 	void StartBody() {
 		switch (SceneManager.GetActiveScene().name) {
-			case "S0_MainMenu":
+			case Scenes.MainMenu:
 				break;
-			case "S0_SelectLevel":
+			case Scenes.SelectLevel:
 				break;
-			case "S1_GamePlay":
+			case Scenes.Scene1:
 				totalWoodLogs = ScManager.Instance.TotalWoodLogs;
 				txtWoodLogs.text = currentWoodLogs + " / " + totalWoodLogs;
 				break;
@@ -262,7 +262,7 @@ public class UiManager : MonoBehaviour {
 		txtInterstitial = GameObject.Find("Txt_Interstitial").GetComponent<Text>();
 
 		//Player for Gameplay Scene Only
-		if (Application.loadedLevelName == "S1_GamePlay") {
+		if (Application.loadedLevelName == Scenes.Scene1) {
 			player = GameObject.FindGameObjectWithTag(Tags.Player);
 			playerVehicle = GameObject.FindGameObjectWithTag(Tags.VehiclePlayer);
 		}
@@ -301,7 +301,7 @@ public class UiManager : MonoBehaviour {
 
 		//Disable or enable the panel(s)
 		switch (Application.loadedLevelName) {
-			case "S0_MainMenu":
+			case Scenes.MainMenu:
 				pnlMainMenu.SetActive(true);
 				pnlSelectLevel.SetActive(false);
 				pnlGamePlay.SetActive(false);
@@ -309,12 +309,12 @@ public class UiManager : MonoBehaviour {
 				SetIds();
 
 				break;
-			case "S0_SelectLevel":
+			case Scenes.SelectLevel:
 				pnlMainMenu.SetActive(false);
 				pnlSelectLevel.SetActive(true);
 				pnlGamePlay.SetActive(false);
 				break;
-			case "S1_GamePlay":
+			case Scenes.Scene1:
 				pnlMainMenu.SetActive(false);
 				pnlSelectLevel.SetActive(false);
 				pnlGamePlay.SetActive(true);
@@ -348,7 +348,7 @@ public class UiManager : MonoBehaviour {
 	}
 
 	void FirstGameRun() {
-		if (Application.loadedLevelName == "S1_GamePlay" || SceneManager.GetActiveScene().name == "S1_GamePlay") {
+		if (Application.loadedLevelName == Scenes.Scene1 || SceneManager.GetActiveScene().name == Scenes.Scene1) {
 			IsTutorialOn = false;
 
 			//ControllerType
@@ -463,11 +463,11 @@ public class UiManager : MonoBehaviour {
 			GoogleAnalyticsV3.instance.LogScreen("Level " + levelId);
 		}
 
-		sceneFaderScript.FncLoadScene("S1_GamePlay");
+		sceneFaderScript.FncLoadScene(Scenes.Scene1);
 	}
 
 	void LevelStateCheck() {
-		if (Application.loadedLevelName == "S0_SelectLevel") {
+		if (Application.loadedLevelName == Scenes.SelectLevel) {
 			GameObject.Find("Pnl_Content").transform.GetChild(0).GetChild(1).gameObject.SetActive(false);
 
 			//Check for next level
@@ -576,13 +576,13 @@ public class UiManager : MonoBehaviour {
 		switch (btnName.name) {
 			//Common Buttons
 			case "Btn_ScMainMenu":
-				sceneFaderScript.FncLoadScene("S0_MainMenu");
+				sceneFaderScript.FncLoadScene(Scenes.MainMenu);
 				break;
 			case "Btn_ScSelectLevel":
-				FncCheckAdmobInterstitialAd("S0_SelectLevel");
+				FncCheckAdmobInterstitialAd(Scenes.SelectLevel);
 				break;
 			case "Btn_ScGamePlay":
-				FncCheckAdmobInterstitialAd("S1_GamePlay");
+				FncCheckAdmobInterstitialAd(Scenes.Scene1);
 				break;
 			case "Btn_MoreGames":
 				Application.OpenURL("https://play.google.com/store/apps/developer?id=Example+Studio");
@@ -627,7 +627,7 @@ public class UiManager : MonoBehaviour {
 				break;
 
 			case "Btn_MissionSelect":
-				sceneFaderScript.FncLoadScene("S0_SelectLevel");
+				sceneFaderScript.FncLoadScene(Scenes.SelectLevel);
 				break;
 
 			//Pnl_Settings || Pnl_Controller
@@ -958,7 +958,7 @@ public class UiManager : MonoBehaviour {
 				pnlAdvertLoading.SetActive(true);
 				pnlAdvertLoading.GetComponent<AdvertLoadingHandler>().FncLoadScene(sceneToLoad);
 			} else {
-				if (SceneManager.GetActiveScene().name == "S1_GamePlay") {
+				if (SceneManager.GetActiveScene().name == Scenes.Scene1) {
 					// Only the gameplay scene has a player vehicle to unfreeze.
 					playerVehicle.GetComponent<RigidbodyPause>().pause = false;
 				}
@@ -972,7 +972,7 @@ public class UiManager : MonoBehaviour {
 			if (_isInterstitialAdLoaded) {
 				pnlAdvertLoading.SetActive(true);
 			} else {
-				if (SceneManager.GetActiveScene().name == "S1_GamePlay") {
+				if (SceneManager.GetActiveScene().name == Scenes.Scene1) {
 					playerVehicle.GetComponent<RigidbodyPause>().pause = false;
 				}
 
