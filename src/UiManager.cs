@@ -321,13 +321,13 @@ public class UiManager : MonoBehaviour {
 
 				// A missing ControllerType key reads as 0, so the controller chooser shows until
 				// the player picks one.
-				if (PlayerPrefs.GetInt("ControllerType") == 0) {
+				if (PlayerPrefs.GetInt(Prefs.ControllerType) == 0) {
 					pnlController.SetActive(true);
 				} else {
 					pnlController.SetActive(false);
 				}
 
-				switch (PlayerPrefs.GetInt("ControllerType")) {
+				switch (PlayerPrefs.GetInt(Prefs.ControllerType)) {
 					case 0:
 						pnlController.SetActive(true);
 						break;
@@ -352,17 +352,17 @@ public class UiManager : MonoBehaviour {
 			IsTutorialOn = false;
 
 			//ControllerType
-			if (PlayerPrefs.GetInt("FirstGameRun", 0) < 1) {
+			if (PlayerPrefs.GetInt(Prefs.FirstGameRun, 0) < 1) {
 				PlayerPrefs.DeleteAll();
-				PlayerPrefs.SetInt("ControllerType", 0);
+				PlayerPrefs.SetInt(Prefs.ControllerType, 0);
 
 				// Color32 alpha 100 converts to Color.a = 100/255, about 0.39, which is the stored
 				// vignette value.
 				Color colorVigVal = new Color32(0, 0, 0, 100);
 				float vignetteVal = colorVigVal.a;
-				PlayerPrefs.SetInt("Rain", 1);
-				PlayerPrefs.SetFloat("VignetteVal", vignetteVal);
-				PlayerPrefs.SetFloat("ColorVal", 1.5f);
+				PlayerPrefs.SetInt(Prefs.Rain, 1);
+				PlayerPrefs.SetFloat(Prefs.VignetteVal, vignetteVal);
+				PlayerPrefs.SetFloat(Prefs.ColorVal, 1.5f);
 
 				IsTutorialOn = true;
 			}
@@ -484,7 +484,7 @@ public class UiManager : MonoBehaviour {
 	}
 
 	void RateUsDialog() {
-		if (PlayerPrefs.GetInt("RateUsPopup") == 0) {
+		if (PlayerPrefs.GetInt(Prefs.RateUsPopup) == 0) {
 			pnlRateUs.SetActive(true);
 
 			FncPauseGame(true);
@@ -506,12 +506,12 @@ public class UiManager : MonoBehaviour {
 	void SetController(int controllerId) {
 		switch (controllerId) {
 			case 1:
-				PlayerPrefs.SetInt("ControllerType", controllerId);
+				PlayerPrefs.SetInt(Prefs.ControllerType, controllerId);
 				pnlVehAclControls.SetActive(true);
 				pnlVehBtnControls.SetActive(false);
 				break;
 			case 2:
-				PlayerPrefs.SetInt("ControllerType", controllerId);
+				PlayerPrefs.SetInt(Prefs.ControllerType, controllerId);
 				pnlVehAclControls.SetActive(false);
 				pnlVehBtnControls.SetActive(true);
 				break;
@@ -683,7 +683,7 @@ public class UiManager : MonoBehaviour {
 				Application.OpenURL("https://play.google.com/store/apps/details?id=com.examplestudio.OffroadAdventure4x4Driving");
 
 				// Once set to 1, RateUsDialog no longer shows the prompt.
-				PlayerPrefs.SetInt("RateUsPopup", 1);
+				PlayerPrefs.SetInt(Prefs.RateUsPopup, 1);
 
 				break;
 
