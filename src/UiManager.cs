@@ -141,7 +141,7 @@ public class UiManager : MonoBehaviour {
 	}
 
 	void Start () {
-		AdColony.Configure ("2.0.1", "YOUR_ADCOLONY_APP_ID", "YOUR_ADCOLONY_ZONE_ID");
+		AdColony.Configure (ProductInfo.BundleVersion, "YOUR_ADCOLONY_APP_ID", "YOUR_ADCOLONY_ZONE_ID");
 
 		//Admob Interstitial
 		FncLoadAdmobInterstitialAd();
@@ -471,7 +471,7 @@ public class UiManager : MonoBehaviour {
 			GameObject.Find("Pnl_Content").transform.GetChild(0).GetChild(1).gameObject.SetActive(false);
 
 			//Check for next level
-			for (int i = 1; i < 20; i++) {
+			for (int i = 1; i < Values.NumberOfLevels; i++) {
 				Debug.Log("New Level has unlocked...1");
 
 				GameObject.Find("Pnl_Content").transform.GetChild(i).GetComponent<Button>().interactable = true;
@@ -1009,7 +1009,7 @@ public class UiManager : MonoBehaviour {
 			}
 		} else {
 			// When no ad is available, AdColony is configured again before the player is told.
-			AdColony.Configure ("2.0.1", "YOUR_ADCOLONY_APP_ID", "YOUR_ADCOLONY_ZONE_ID");
+			AdColony.Configure (ProductInfo.BundleVersion, "YOUR_ADCOLONY_APP_ID", "YOUR_ADCOLONY_ZONE_ID");
 			txtAdColony.text = "Video Ad V4VC Not Available";
 		}
 	}
