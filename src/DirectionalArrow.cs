@@ -46,11 +46,11 @@ public class DirectionalArrow : MonoBehaviour
                 mTransform.GetChild(0).gameObject.SetActive(true);  // enable the arrow mesh if there are enabled targets
                 if (ScManager.Instance.CurrentWoodLogs < ScManager.Instance.TotalWoodLogs)  // This to check if the collected logs are completed or not
             {
-                    LootAtTarget(FindClosestTarget() ?? parkingSpot);  // Find the closest enabled target, or the parking spot when none is left
+                    LookAtTarget(FindClosestTarget() ?? parkingSpot);  // Find the closest enabled target, or the parking spot when none is left
                 }
                 else
                 {
-                    LootAtTarget(parkingSpot);  // pointing to parking spot if the target collected logs are full
+                    LookAtTarget(parkingSpot);  // pointing to parking spot if the target collected logs are full
                 }
             }
             else
@@ -78,7 +78,7 @@ public class DirectionalArrow : MonoBehaviour
     }
 
 
-    void LootAtTarget(Transform curTarget)
+    void LookAtTarget(Transform curTarget)
     {
         target = curTarget;
 

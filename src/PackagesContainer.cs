@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// </summary>
 public class PackagesContainer : MonoBehaviour 
 {
-    #region Variables (pulic)
+    #region Variables (public)
 
     public GameObject Package = null;
     public GizmoShapes GizmoShape;

@@ -776,9 +776,9 @@ public class SimpleCarAiPointFollow : MonoBehaviour
     /// Sets the starting point and picks the first random successor; the point needs AiPathPoints
     /// with links.
     /// </summary>
-    public void FncEnable(Transform tranfm)
+    public void FncEnable(Transform pathPoint)
     {
-        PathPoint = tranfm;
+        PathPoint = pathPoint;
 
         GetPathPoints();
     }

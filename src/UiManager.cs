@@ -131,7 +131,7 @@ public class UiManager : MonoBehaviour {
 		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
 		Time.timeScale = 1.0f;
 		EnableAllChildObjects();
-		GetGameOjects();
+		GetGameObjects();
 		EnableDisableObjects();
 
 		// AdColony keeps these callbacks statically, so each new scene's instance replaces the
@@ -216,7 +216,7 @@ public class UiManager : MonoBehaviour {
 		}
 	}
 
-	void GetGameOjects() {
+	void GetGameObjects() {
 		mAudioSource = GetComponent<AudioSource>();
 		// This snapshot of audio sources is taken once, at scene start, and is what
 		// FncStopAllAudios works on later.
@@ -856,7 +856,7 @@ public class UiManager : MonoBehaviour {
 		}
 	}
 
-	void CaclulateVehicleFuel() {
+	void CalculateVehicleFuel() {
 		if (!isFuelFinished) {
 			//Decrementing Current Fuel
 			if (ScManager.Instance.CurrentVehicleFuel > 0.0f) {
