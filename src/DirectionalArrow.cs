@@ -84,8 +84,7 @@ public class DirectionalArrow : MonoBehaviour
 
         // The target's height is replaced with the arrow's own height so LookAt turns the arrow
         // only around the vertical axis and it never tilts up or down.
-        Vector3 v3 = new Vector3(target.transform.position.x, mTransform.position.y, target.transform.position.z);
-        mTransform.LookAt(v3);
+        mTransform.LookAt(new Vector3(target.transform.position.x, mTransform.position.y, target.transform.position.z));
     }
     void MoveWithPlayer()
     {

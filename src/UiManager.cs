@@ -128,7 +128,7 @@ public class UiManager : MonoBehaviour {
 
 		// Time.timeScale is global and survives scene loads. A scene entered from a paused state
 		// (timeScale 0) would otherwise start frozen.
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		Time.timeScale = 1.0f;
 		EnableAllChildObjects();
 		GetGameObjects();
@@ -802,8 +802,7 @@ public class UiManager : MonoBehaviour {
 		imgFuelRefillBarFg.fillAmount = (ScManager.Instance.CurrentVehicleFuel / ScManager.Instance.TotalVehicleFuel);
 
 		//Update TextSpeedometer
-		string curSpeed = string.Format("{0,5:0.0} km/h", (curVehSpeed * 3.6f));
-		txtSpeedometer.text = curSpeed;
+		txtSpeedometer.text = string.Format("{0,5:0.0} km/h", (curVehSpeed * 3.6f));
 	}
 
 	/// <summary>

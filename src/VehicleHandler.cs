@@ -92,7 +92,7 @@ public class VehicleHandler : MonoBehaviour
 
             if (!oc.IsCollected && !oc.IsDelivered)
             {
-                col.GetComponent<ObjectCollect>().FncObjectCollected(mTransform, vehiclePackagePos, mRigidBody);
+                oc.FncObjectCollected(mTransform, vehiclePackagePos, mRigidBody);
             }
         }
 
@@ -188,8 +188,7 @@ public class VehicleHandler : MonoBehaviour
         mRigidBody.angularVelocity = new Vector3(0, 0, 0);
         // Lifts the car 1 unit and keeps only its yaw, righting it in place.
         mTransform.position = mTransform.position + new Vector3(0, 1f, 0);
-        Vector3 camRot = mTransform.rotation.eulerAngles;
-        mTransform.rotation = Quaternion.Euler(0, camRot.y, 0);
+        mTransform.rotation = Quaternion.Euler(0, mTransform.rotation.eulerAngles.y, 0);
         gameObject.GetComponent<RigidbodyPause>().pause = false;
 
         UiManager.Instance.FncStopAllAudios(false);
