@@ -61,7 +61,7 @@ public class ObjectCollect : MonoBehaviour
         if(ScManager.Instance.IsPlayerVehicleParked == false && 
            IsCollected     == false && 
            IsDelivered     == false && 
-           timerTillObjStops.CompareTo(0f) == 0)
+           timerTillObjStops == 0f)
         {
             // Vector3.Lerp clamps t to 1. At 60 fps, 100 * 0.0167 ≈ 1.67, so velocity is zeroed in
             // one frame.
@@ -95,7 +95,7 @@ public class ObjectCollect : MonoBehaviour
 
     public void FncObjectCollected(Transform playerVeh, Transform vehiclePackagePos, Rigidbody vehicleRigidbody)
     {
-        if(IsCollected == false && IsDelivered == false && timerCoolDownAfterFalling.CompareTo(0f) == 0)
+        if(IsCollected == false && IsDelivered == false && timerCoolDownAfterFalling == 0f)
         {
             // When the truck is full the log is not moved, but the cooldown still starts and 0 is
             // reported.

@@ -135,7 +135,6 @@ public class SceneFader : MonoBehaviour
         // Resets timeScale so the fade, which uses scaled time, still advances if the game was
         // paused.
         Time.timeScale = 1f;
-        sceneName     = sceneName;
         isSceneEnding = true;
 
         StartCoroutine(Loading(sceneName));

@@ -826,9 +826,9 @@ public class SimpleCarAiPointFollow : MonoBehaviour
     public class VehicleSensors
     {
         /// <summary>
-        /// new float() is 0, so the rays start at pivot height unless this is set.
+        /// The rays start at pivot height unless this is set.
         /// </summary>
-        public float FrontSensorsHeight = new float();
+        public float FrontSensorsHeight = 0f;
         public float FrontSensorsLength = 5.0f;
         public float SideSensorsLength = 2.0f;
         public float FrontSensorsStartPoint = 1.0f;
